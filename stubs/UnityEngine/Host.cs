@@ -1,0 +1,122 @@
+// Stand-in for the Unity player loop: scenes registered by name, frames, presses and keys.
+// Not part of Unity's API; the host program (example/) drives the game through it.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine {
+
+	public static class Host {
+		internal static readonly List<GameObject> objects = new List<GameObject>();
+		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+		static readonly List<KeyValuePair<GameObject, double>> doomed = new List<KeyValuePair<GameObject, double>>();
+		internal static bool building;
+		internal static double clock;
+		internal static string pendingScene;
+
+		// A scene is built in code; Awake runs once the whole scene stands, in creation order.
+		public static void Register(string scene, Action build) { scenes[scene] = build; }
+
+		public static void Load(string scene) {
+			if (!scenes.TryGetValue(scene, out var build)) {
+				Debug.Log("Scene '" + scene + "' couldn't be loaded");
+				return;
+			}
+			foreach (var go in objects.ToArray())
+				if (go.transform.parent == null && !go.keep) DestroyNow(go);
+			Console.WriteLine("scene " + scene);
+			building = true;
+			try { build(); } finally { building = false; }
+			foreach (var go in objects.ToArray()) Wake(go, false);
+		}
+
+		// One frame: UI click, Start, Update, animation and sound time, LateUpdate, then destroys and a scene load.
+		public static void Frame() {
+			Time.deltaTime = 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30);
+			clock += Time.deltaTime;
+			if (Input.mouseDown) Click(Input.mousePosition);
+			var live = objects.ToArray();
+			foreach (var mb in Behaviours(live)) if (!mb.started) { mb.started = true; mb.Call(1); }
+			foreach (var mb in Behaviours(live)) if (mb.started) mb.Call(2);
+			foreach (var go in live) {
+				if (!go.activeInHierarchy) continue;
+				foreach (var c in go.components) {
+					if (c is Animation a) a.Advance(Time.deltaTime);
+					if (c is AudioSource s) s.Advance(Time.deltaTime);
+				}
+			}
+			foreach (var mb in Behaviours(live)) if (mb.started) mb.Call(3);
+			foreach (var d in doomed.ToArray())
+				if (d.Value <= clock + 1e-6) { doomed.Remove(d); DestroyNow(d.Key); }
+			Input.Clear();
+			if (pendingScene != null) {
+				var scene = pendingScene;
+				pendingScene = null;
+				Load(scene);
+			}
+		}
+
+		public static void Press(Vector3 screenPoint) {
+			Input.mouseDown = true;
+			Input.mousePosition = screenPoint;
+			Frame();
+		}
+
+		public static void PressKeys(params KeyCode[] keys) {
+			Input.keys.AddRange(keys);
+			Frame();
+		}
+
+		// Enabled behaviours on active objects, checked as each is reached.
+		static IEnumerable<MonoBehaviour> Behaviours(GameObject[] live) {
+			foreach (var go in live) {
+				foreach (var c in go.components.ToArray())
+					if (c is MonoBehaviour mb && mb.awoken && mb.enabled && !go.destroyed && go.activeInHierarchy) yield return mb;
+			}
+		}
+
+		// The topmost (last made) active Button whose rect holds the point is selected and clicked.
+		static void Click(Vector3 p) {
+			UI.Button hit = null;
+			foreach (var go in objects) {
+				var b = go.GetComponent<UI.Button>();
+				var rt = go.transform as RectTransform;
+				if (b == null || rt == null || !b.enabled || !go.activeInHierarchy) continue;
+				var filter = go.GetComponent<ICanvasRaycastFilter>();
+				if (filter != null && !filter.IsRaycastLocationValid(new Vector2(p.x, p.y), Camera.main)) continue;
+				float sx = rt.sizeDelta.x, sy = rt.sizeDelta.y;
+				for (var t = go.transform; t != null; t = t.parent) { sx *= t.localScale.x; sy *= t.localScale.y; }
+				var c = go.transform.position;
+				if (Math.Abs(p.x - c.x) * 2 <= sx && Math.Abs(p.y - c.y) * 2 <= sy) hit = b;
+			}
+			if (hit != null && hit.interactable) {
+				hit.Select();
+				hit.onClick.Invoke();
+			}
+		}
+
+		// Awake for the objects of this tree that are active, in creation order.
+		internal static void Wake(GameObject root, bool subtree = true) {
+			if (building) return;
+			if (root.activeInHierarchy)
+				foreach (var c in root.components.ToArray()) (c as MonoBehaviour)?.Awaken();
+			if (subtree)
+				foreach (var child in root.transform.children.ToArray()) Wake(child.gameObject);
+		}
+
+		internal static void Doom(GameObject go, float delay) {
+			doomed.Add(new KeyValuePair<GameObject, double>(go, clock + delay));
+		}
+
+		static void DestroyNow(GameObject go) {
+			if (go.destroyed) return;
+			foreach (var child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
+			go.destroyed = true;
+			foreach (var c in go.components) {
+				c.destroyed = true;
+				if (c is MonoBehaviour mb && mb.awoken) mb.Call(4);
+			}
+			go.transform.parent?.children.Remove(go.transform);
+			objects.Remove(go);
+		}
+	}
+}

@@ -1,0 +1,68 @@
+// Stand-in for Unity's value types and math helpers: Vector2, Vector3, Quaternion (keeps Euler
+// angles), Color, Mathf, Random, Ray, RaycastHit.
+using System;
+
+namespace UnityEngine {
+
+	public struct Vector2 {
+		public float x, y;
+		public Vector2(float x, float y) { this.x = x; this.y = y; }
+	}
+
+	public struct Vector3 {
+		public float x, y, z;
+		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
+
+		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
+		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
+		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
+		public static Vector3 down { get { return new Vector3(0, -1, 0); } }
+		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
+		public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
+		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
+		public static Vector3 back { get { return new Vector3(0, 0, -1); } }
+
+		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
+		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
+		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
+		public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
+	}
+
+	// Keeps the Euler angles it was made from; eulerAngles gives each in [0, 360).
+	public struct Quaternion {
+		Vector3 euler;
+
+		public static Quaternion identity { get { return new Quaternion(); } }
+		public static Quaternion Euler(float x, float y, float z) { return new Quaternion { euler = new Vector3(x, y, z) }; }
+		public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
+		public static Quaternion AngleAxis(float angle, Vector3 axis) { return Euler(axis * angle); }
+
+		public Vector3 eulerAngles { get { return new Vector3(Wrap(euler.x), Wrap(euler.y), Wrap(euler.z)); } }
+		static float Wrap(float a) { a %= 360f; return a < 0 ? a + 360f : a; }
+	}
+
+	public struct Color {
+		public float r, g, b, a;
+		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+		public static Color white { get { return new Color(1, 1, 1, 1); } }
+	}
+
+	public static class Mathf {
+		public static float Lerp(float a, float b, float t) { return a + (b - a) * Math.Clamp(t, 0f, 1f); }
+	}
+
+	public static class Random {
+		static System.Random rng = new System.Random();
+		public static void InitState(int seed) { rng = new System.Random(seed); }
+		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
+	}
+
+	public struct Ray {
+		public Vector3 origin, direction;
+		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
+	}
+
+	public struct RaycastHit {
+		public Collider collider;
+	}
+}
