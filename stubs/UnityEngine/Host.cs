@@ -29,14 +29,15 @@ namespace UnityEngine {
 			foreach (var go in objects.ToArray()) Wake(go, false);
 		}
 
-		// One frame: UI click, Start, Update, animation and sound time, LateUpdate, then destroys and a scene load.
+		// One frame: Start, Update, a UI click, animation and sound time, LateUpdate, then destroys and a scene load.
 		public static void Frame() {
 			Time.deltaTime = 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30);
 			clock += Time.deltaTime;
-			if (Input.mouseDown) Click(Input.mousePosition);
 			var live = objects.ToArray();
 			foreach (var mb in Behaviours(live)) if (!mb.started) { mb.started = true; mb.Call(1); }
 			foreach (var mb in Behaviours(live)) if (mb.started) mb.Call(2);
+			// A Button's click comes with the release, after the scripts have seen the press.
+			if (Input.mouseDown) Click(Input.mousePosition);
 			foreach (var go in live) {
 				if (!go.activeInHierarchy) continue;
 				foreach (var c in go.components) {

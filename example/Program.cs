@@ -1,0 +1,93 @@
+// The start: plays the host's part. Registers the three scenes, starts at Panda_Menu, and reads
+// commands from standard input, one a line, until the input ends (see README.md).
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public static class Program {
+
+	public static void Main() {
+		Scenes.Register();
+		Host.Load("Panda_Menu");
+		string line;
+		while ((line = Console.ReadLine()) != null) {
+			try {
+				Run(line);
+			} catch (Exception e) {
+				Console.Error.WriteLine(e);
+			}
+		}
+	}
+
+	public static void Run(string line) {
+		var w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		if (w.Length == 0) return;
+		GameObject go;
+		switch (w[0]) {
+			case "tap":
+				if ((go = Named(w)) != null) Host.Press(go.transform.position);
+				break;
+			case "click":
+				if (w.Length > 2 && float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var x)
+					&& float.TryParse(w[2], NumberStyles.Float, CultureInfo.InvariantCulture, out var y)) Host.Press(new Vector3(x, y, 0));
+				else Console.WriteLine("usage: click X Y");
+				break;
+			case "key":
+				// Keys held together are joined by +, as LeftShift+W.
+				var names = w.Length > 1 ? w[1].Split('+') : new string[0];
+				var keys = Array.ConvertAll(names, n => Enum.TryParse<KeyCode>(n, out var k) ? k : (KeyCode)(-1));
+				if (keys.Length > 0 && Array.IndexOf(keys, (KeyCode)(-1)) < 0) Host.PressKeys(keys);
+				else Console.WriteLine("no such key: " + (w.Length > 1 ? w[1] : ""));
+				break;
+			case "send":
+				if ((go = Named(w)) == null) break;
+				if (w.Length > 2) go.SendMessage(w[2], w.Length > 3 ? w[3] : null);
+				else Console.WriteLine("usage: send OBJECT METHOD [ARG]");
+				break;
+			case "wait":
+				if (w.Length > 1 && float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var seconds)) {
+					int rate = Application.targetFrameRate > 0 ? Application.targetFrameRate : 30;
+					for (int i = (int)Math.Round(seconds * rate); i > 0; i--) Host.Frame();
+				} else Console.WriteLine("usage: wait SECONDS");
+				break;
+			case "show":
+				if ((go = Named(w)) != null) Show(go, "");
+				break;
+			case "prefs":
+				if (File.Exists("PlayerPrefs.txt")) foreach (var pref in File.ReadAllLines("PlayerPrefs.txt")) Console.WriteLine(pref);
+				break;
+			default:
+				Console.WriteLine("unknown command: " + w[0]);
+				break;
+		}
+	}
+
+	// The active object named by the command's second word.
+	static GameObject Named(string[] w) {
+		var go = w.Length > 1 ? GameObject.Find(w[1]) : null;
+		if (go == null) Console.WriteLine("no such object: " + (w.Length > 1 ? w[1] : ""));
+		return go;
+	}
+
+	// The object and its active children, one a line.
+	static void Show(GameObject go, string indent) {
+		var t = go.transform;
+		var line = indent + go.name + " active=" + go.activeInHierarchy + " pos=" + V(t.position) + " scale=" + V(t.localScale);
+		if (t.rotation.eulerAngles.z != 0) line += " angle=" + N(t.rotation.eulerAngles.z);
+		var image = go.GetComponent<Image>();
+		if (image != null) line += " sprite=" + image.sprite + " alpha=" + N(image.color.a) + " fill=" + N(image.fillAmount);
+		var button = go.GetComponent<Button>();
+		if (button != null) line += " interactable=" + button.interactable + " selected=" + (EventSystem.current.currentSelectedGameObject == go);
+		Console.WriteLine(line);
+		// Children in reading order: top to bottom, left to right.
+		foreach (var child in t.Cast<Transform>().OrderBy(c => -c.position.y).ThenBy(c => c.position.x))
+			if (child.gameObject.activeSelf) Show(child.gameObject, indent + "  ");
+	}
+
+	static string N(float f) { return f.ToString("0.##", CultureInfo.InvariantCulture); }
+	static string V(Vector3 v) { return N(v.x) + "," + N(v.y) + "," + N(v.z); }
+}
