@@ -38,9 +38,8 @@ public static class Program {
 				break;
 			case "key":
 				// Keys held together are joined by +, as LeftShift+W.
-				var names = w.Length > 1 ? w[1].Split('+') : new string[0];
-				var keys = Array.ConvertAll(names, n => Enum.TryParse<KeyCode>(n, out var k) ? k : (KeyCode)(-1));
-				if (keys.Length > 0 && Array.IndexOf(keys, (KeyCode)(-1)) < 0) Host.PressKeys(keys);
+				var names = w.Length > 1 ? w[1].Split('+') : new[] { "" };
+				if (Array.TrueForAll(names, n => Enum.IsDefined(typeof(KeyCode), n))) Host.PressKeys(Array.ConvertAll(names, Enum.Parse<KeyCode>));
 				else Console.WriteLine("no such key: " + (w.Length > 1 ? w[1] : ""));
 				break;
 			case "send":
