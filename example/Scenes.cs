@@ -135,7 +135,7 @@ public static class Scenes {
 		var gold = Rect("Gold", canvas, 0, 0, 0, 0);
 		var goldControl = gold.AddComponent<GoldNumControl>();
 		goldControl.clone = digit;
-		goldControl.numSprites = Digits("comma");
+		goldControl.numSprites = Digits("blank");
 
 		var powerBar = Rect("PowerBar", canvas, 0, 0, 0, 0);
 		var numControl = powerBar.AddComponent<NumControl>();
@@ -207,7 +207,7 @@ public static class Scenes {
 		var spinGold = Rect("SpinGold", p, 0, 0, 0, 0);
 		var spinGoldNums = spinGold.AddComponent<SpinGoldNums>();
 		spinGoldNums.clone = digit;
-		spinGoldNums.numSprites = Digits("comma");
+		spinGoldNums.numSprites = Digits("blank");
 		var spinEffect = Rect("SpinEffect", canvas, 0, 0, 0, 0).AddComponent<SpinEffectCreate>();
 		spinEffect.clones = spinEffects;
 		spinEffect.panel = Shut(Ui("Panel_black_effect", spinEffect.gameObject, 0, 0, 720, 1280));

@@ -46,8 +46,9 @@ namespace UnityEngine {
 				}
 			}
 			foreach (var mb in Behaviours(live)) if (mb.started) mb.Call(3);
-			foreach (var d in doomed.ToArray())
-				if (d.Value <= clock + 1e-6) { doomed.Remove(d); DestroyNow(d.Key); }
+			var due = doomed.FindAll(d => d.Value <= clock + 1e-6);
+			doomed.RemoveAll(d => d.Value <= clock + 1e-6);
+			foreach (var d in due) DestroyNow(d.Key);
 			Input.Clear();
 			if (pendingScene != null) {
 				var scene = pendingScene;
@@ -116,8 +117,9 @@ namespace UnityEngine {
 				c.destroyed = true;
 				if (c is MonoBehaviour mb && mb.awoken) mb.Call(4);
 			}
-			go.transform.parent?.children.Remove(go.transform);
-			objects.Remove(go);
+			// By reference: a destroyed object equals every other destroyed one.
+			go.transform.parent?.children.RemoveAll(t => ReferenceEquals(t, go.transform));
+			objects.RemoveAll(o => ReferenceEquals(o, go));
 		}
 	}
 }

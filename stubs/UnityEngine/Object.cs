@@ -97,7 +97,7 @@ namespace UnityEngine {
 		internal readonly List<Component> components = new List<Component>();
 		internal bool keep;
 		public string tag = "Untagged";
-		public bool activeSelf = true;
+		public bool activeSelf { get; internal set; } = true;
 
 		public GameObject(string name = "New Game Object", params Type[] components) {
 			this.name = name;
