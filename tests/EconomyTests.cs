@@ -6,23 +6,17 @@ using Xunit;
 
 public class EconomyTests : Play {
 
-	void Level(float waitSeconds = 1) {
-		Load("Panda_Menu");
-		Run("tap Button_menu_play", "wait " + waitSeconds);
-		Said();
-	}
-
 	float Fill() { return Get<UnityEngine.UI.Image>("Bar_Front").fillAmount; }
 
 	[Fact]
 	public void StaminaIsStoredShownAndGrowsOverTime() {
-		Level();
+		Level(1);
 		Assert.Equal(120, Pref("Power"));
 		Assert.True(DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("Time")) < TimeSpan.FromMinutes(1));
 		Assert.Equal(1, Fill());
 
 		PlayerPrefs.SetInt("Power", 60);
-		Level();
+		Level(1);
 		Assert.Equal(0.5f, Fill());
 		Run("wait 9.5");
 		Assert.Equal(61, Pref("Power"));
@@ -35,7 +29,7 @@ public class EconomyTests : Play {
 	public void TimeAwayGivesStaminaAndANewDayGivesGold() {
 		PlayerPrefs.SetInt("Power", 50);
 		PlayerPrefs.SetString("Time", DateTime.Now.AddDays(-1).ToString());
-		Level();
+		Level(1);
 		Assert.Equal(120, Pref("Power"));
 		Assert.Equal(1200, Pref("GoldMoney"));
 
@@ -50,7 +44,7 @@ public class EconomyTests : Play {
 
 	[Fact]
 	public void EachStaminaThresholdGatesItsButtonsAndLowStaminaPointsAtBamboo() {
-		Level();
+		Level(1);
 		string[] buttons = { "Button_fart", "Button_dancing", "Button_playballs", "Button_feedbottle", "Button_singing" };
 		var gates = new Dictionary<int, string> { { 30, "11111" }, { 29, "11110" }, { 10, "11110" }, { 9, "11000" }, { 7, "11000" }, { 6, "10000" }, { 3, "10000" }, { 2, "00000" } };
 		foreach (var gate in gates) {
@@ -68,7 +62,7 @@ public class EconomyTests : Play {
 
 	[Fact]
 	public void GoldIsStoredAtOnceCountsTowardItAndLasts() {
-		Level();
+		Level(1);
 		Assert.Equal(1000, Pref("GoldMoney"));
 		Assert.Equal("1000", Digits("Gold"));
 		Run("send Button_yes addGold x");
@@ -77,19 +71,19 @@ public class EconomyTests : Play {
 		Assert.InRange(int.Parse(Digits("Gold")), 1001, 1199);
 		Run("wait 2");
 		Assert.Equal("1200", Digits("Gold"));
-		Level();
+		Level(1);
 		Assert.Equal("1200", Digits("Gold"));
 	}
 
 	[Fact]
 	public void GoldStaysWithin0And99999() {
 		PlayerPrefs.SetInt("GoldMoney", 99990);
-		Level();
+		Level(1);
 		Run("key U", "wait 1");
 		Assert.Equal(99999, Pref("GoldMoney"));
 		Assert.Equal("99999", Digits("Gold"));
 		PlayerPrefs.SetInt("GoldMoney", 100);
-		Level();
+		Level(1);
 		Run("key D", "wait 1");
 		Assert.Equal(0, Pref("GoldMoney"));
 		Assert.Equal("0", Digits("Gold"));
@@ -116,7 +110,7 @@ public class EconomyTests : Play {
 
 	[Fact]
 	public void LuckyWheelOpensTakesTheWagerAndPaysWhereItStops() {
-		Level();
+		Level(1);
 		Run("tap Button_spin", "wait 0.7");
 		SaidInOrder("android setCanNotTalk 0");
 		Assert.True(Get<PanelSpin>("PanelSpin").isPanelShow);
@@ -147,7 +141,7 @@ public class EconomyTests : Play {
 	[Fact]
 	public void SeededSpinsPayTheSectorTheyRestOnAndBigPrizesRaiseTheirEffect() {
 		PlayerPrefs.SetInt("GoldMoney", 50000);
-		Level();
+		Level(1);
 		Run("tap Button_spin", "wait 0.7");
 		for (int i = 0; i < 30; i++) Run("tap Button_add");
 		int wager = 3100, bigPrizes = 0;
@@ -168,7 +162,7 @@ public class EconomyTests : Play {
 	public void AWagerAboveTheGoldTakesNothingAndOffersTheBonus() {
 		PlayerPrefs.SetInt("GoldMoney", 50);
 		BonusYes.isVideoReady = true;
-		Level();
+		Level(1);
 		Run("tap Button_spin", "wait 0.7", "tap Button_go", "wait 0.7");
 		SaidInOrder("sound TurntableAudio turntable_nomoney");
 		Assert.False(Wheel.isTurning);
@@ -181,7 +175,7 @@ public class EconomyTests : Play {
 		PlayerPrefs.SetInt("GoldMoney", 99);
 		PlayerPrefs.SetInt("Power", 50);
 		BonusYes.isVideoReady = true;
-		Level();
+		Level(1);
 		Run("tap Button_eatbamboo", "wait 0.7");
 		Assert.Equal(99, Pref("GoldMoney"));
 		Assert.Equal(50, Pref("Power"));
@@ -192,7 +186,7 @@ public class EconomyTests : Play {
 
 	[Fact]
 	public void VideoBonusOpensOnceAVideoIsReadyAndPays() {
-		Level();
+		Level(1);
 		var panel = Get<PanelBonus>("PanelBonus");
 		Run("tap Button_gold", "tap Button_bonus", "wait 0.7");
 		Assert.False(panel.isPanelShow);

@@ -8,13 +8,6 @@ public class PandaTests : Play {
 
 	PandaControl Panda { get { return Get<PandaControl>("Panda"); } }
 
-	// Panda_Level reached from the menu, as a player does.
-	void Level(int waitSeconds = 2) {
-		Load("Panda_Menu");
-		Run("tap Button_menu_play", "wait " + waitSeconds);
-		Said();
-	}
-
 	[Fact]
 	public void EachBodyPartPlaysItsAnimationAndSound() {
 		Level();

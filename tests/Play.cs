@@ -33,6 +33,13 @@ public abstract class Play {
 		Host.Frame();
 	}
 
+	// Panda_Level reached from the menu, as a player does.
+	protected void Level(float waitSeconds = 2) {
+		Load("Panda_Menu");
+		Run("tap Button_menu_play", "wait " + waitSeconds);
+		Said();
+	}
+
 	protected static void Run(params string[] commands) {
 		foreach (var c in commands) Program.Run(c);
 	}

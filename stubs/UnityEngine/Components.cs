@@ -41,7 +41,7 @@ namespace UnityEngine {
 				var box = go.GetComponent<BoxCollider>();
 				if (box == null || !box.enabled || !go.activeInHierarchy) continue;
 				var c = go.transform.position;
-				if (Math.Abs(ray.origin.x - c.x) * 2 > box.size.x || Math.Abs(ray.origin.y - c.y) * 2 > box.size.y || c.z >= nearest) continue;
+				if (!Host.Holds(c, box.size.x, box.size.y, ray.origin) || c.z >= nearest) continue;
 				nearest = c.z;
 				hitInfo.collider = box;
 			}

@@ -87,13 +87,17 @@ namespace UnityEngine {
 				if (filter != null && !filter.IsRaycastLocationValid(new Vector2(p.x, p.y), Camera.main)) continue;
 				float sx = rt.sizeDelta.x, sy = rt.sizeDelta.y;
 				for (var t = go.transform; t != null; t = t.parent) { sx *= t.localScale.x; sy *= t.localScale.y; }
-				var c = go.transform.position;
-				if (Math.Abs(p.x - c.x) * 2 <= sx && Math.Abs(p.y - c.y) * 2 <= sy) hit = b;
+				if (Holds(go.transform.position, sx, sy, p)) hit = b;
 			}
 			if (hit != null && hit.interactable) {
 				hit.Select();
 				hit.onClick.Invoke();
 			}
+		}
+
+		// Whether the w x h box around centre holds the point's x, y.
+		internal static bool Holds(Vector3 centre, float w, float h, Vector3 p) {
+			return Math.Abs(p.x - centre.x) * 2 <= w && Math.Abs(p.y - centre.y) * 2 <= h;
 		}
 
 		// Awake for the objects of this tree that are active, in creation order.
