@@ -29,7 +29,7 @@ public static class Program {
 		GameObject go;
 		switch (w[0]) {
 			case "tap":
-				if ((go = Named(w)) != null) Host.Press(go.transform.position);
+				if ((go = Named(Rest(w))) != null) Host.Press(go.transform.position);
 				break;
 			case "click":
 				if (w.Length > 2 && float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var x)
@@ -43,7 +43,7 @@ public static class Program {
 				else Console.WriteLine("no such key: " + (w.Length > 1 ? w[1] : ""));
 				break;
 			case "send":
-				if ((go = Named(w)) == null) break;
+				if ((go = Named(w.Length > 1 ? w[1] : "")) == null) break;
 				if (w.Length > 2) go.SendMessage(w[2], w.Length > 3 ? w[3] : null);
 				else Console.WriteLine("usage: send OBJECT METHOD [ARG]");
 				break;
@@ -54,7 +54,7 @@ public static class Program {
 				} else Console.WriteLine("usage: wait SECONDS");
 				break;
 			case "show":
-				if ((go = Named(w)) != null) Show(go, "");
+				if ((go = Named(Rest(w))) != null) Show(go, "");
 				break;
 			case "prefs":
 				if (File.Exists("PlayerPrefs.txt")) foreach (var pref in File.ReadAllLines("PlayerPrefs.txt")) Console.WriteLine(pref);
@@ -65,22 +65,34 @@ public static class Program {
 		}
 	}
 
-	// The active object named by the command's second word.
-	static GameObject Named(string[] w) {
-		var go = w.Length > 1 ? GameObject.Find(w[1]) : null;
-		if (go == null) Console.WriteLine("no such object: " + (w.Length > 1 ? w[1] : ""));
+	// The active object of that name.
+	static GameObject Named(string name) {
+		var go = GameObject.Find(name);
+		if (go == null) Console.WriteLine("no such object: " + name);
 		return go;
 	}
+
+	// The command's words after the first, as one name.
+	static string Rest(string[] w) { return string.Join(" ", w, 1, w.Length - 1); }
 
 	// The object and its active children, one a line.
 	static void Show(GameObject go, string indent) {
 		var t = go.transform;
 		var line = indent + go.name + " active=" + go.activeInHierarchy + " pos=" + V(t.position) + " scale=" + V(t.localScale);
-		if (t.rotation.eulerAngles.z != 0) line += " angle=" + N(t.rotation.eulerAngles.z);
+		var angles = t.rotation.eulerAngles;
+		if (angles.x != 0 || angles.y != 0 || angles.z != 0) line += " angles=" + V(angles);
 		var image = go.GetComponent<Image>();
 		if (image != null) line += " sprite=" + image.sprite + " alpha=" + N(image.color.a) + " fill=" + N(image.fillAmount);
 		var button = go.GetComponent<Button>();
 		if (button != null) line += " interactable=" + button.interactable + " selected=" + (EventSystem.current.currentSelectedGameObject == go);
+		var audio = go.GetComponent<AudioSource>();
+		if (audio != null) line += " playing=" + audio.isPlaying + " volume=" + N(audio.volume);
+		var canvas = go.GetComponent<Canvas>();
+		if (canvas != null && canvas.overrideSorting) line += " sortingOrder=" + canvas.sortingOrder;
+		var renderer = go.GetComponent<Renderer>();
+		if (renderer != null && !renderer.enabled) line += " renderer=off";
+		var body = go.GetComponent<Rigidbody>();
+		if (body != null) line += " gravity=" + body.useGravity;
 		Console.WriteLine(line);
 		// Children in reading order: top to bottom, left to right.
 		foreach (var child in t.Cast<Transform>().OrderBy(c => -c.position.y).ThenBy(c => c.position.x))

@@ -137,7 +137,8 @@ public static class Scenes {
 		goldControl.clone = digit;
 		goldControl.numSprites = Digits("blank");
 
-		var powerBar = Rect("PowerBar", canvas, 0, 0, 0, 0);
+		// Put under the canvas after the buttons: the hand that points at eat bamboo lies over it.
+		var powerBar = Rect("PowerBar", null, 0, 0, 0, 0);
 		var numControl = powerBar.AddComponent<NumControl>();
 		numControl.image_Bar_Bg = Ui("Image_Bar_Bg", powerBar, 0, 400, 420, 50);
 		numControl.bar_Bg = Ui("Bar_Bg", powerBar, 0, 400, 400, 40);
@@ -169,6 +170,7 @@ public static class Scenes {
 		}
 		numControl.allButtons = Array.ConvertAll(bars, b => b.gameObject)[0..5];
 		numControl.eatButton = bars[5].gameObject;
+		powerBar.transform.SetParent(canvas.transform, false);
 
 		var spin = Btn("Button_spin", canvas, 600, 860, 100, 100).gameObject.AddComponent<SpinMenuButton>();
 		spin.stopBodyTouch = stopBodyTouch;
@@ -187,7 +189,7 @@ public static class Scenes {
 		test.gameObject.AddComponent<Rigidbody>().useGravity = false;
 		test.onClick.AddListener(test.gameObject.AddComponent<TestButtonControl>().TestButtonClick);
 		Rect("EffectNumNormal", canvas, 0, 0, 0, 0).AddComponent<EffectNumNormal>().clone = effectNum;
-		Ui("Effect_jump", canvas, 0, -200, 80, 40).AddComponent<EffectNums>();
+		test.onClick.AddListener(Ui("Effect_jump", canvas, 0, -200, 80, 40).AddComponent<EffectNums>().JumpAcitve);
 
 		// The lucky wheel's panel: shut (scale 0) until Button_spin opens it.
 		var panelSpinObj = Rect("PanelSpin", canvas, 0, 0, 0, 0);
@@ -196,13 +198,18 @@ public static class Scenes {
 		panelSpin.panelblack = Shut(Ui("Panel_black_spin", panelSpinObj, 0, 0, 720, 1280));
 		panelSpin.panel1 = Shut(Rect("Panel_spin", panelSpinObj, 0, 0, 0, 0));
 		var p = panelSpin.panel1;
+		// Drawn in this order: the background first, the buttons over it.
+		var spinBg = Ui("Spin_bg", p, 0, 0, 680, 1000);
+		var spinTitle = Ui("Spin_title", p, 0, 440, 300, 60);
 		var turntable = Ui("Turntable", p, 0, 0, 480, 480).AddComponent<TurntableControl>();
+		var light = Ui("Light", p, 0, 0, 520, 520);
+		var pointer = Ui("Pointer", p, 0, 250, 60, 80);
+		var spinGoldBg = Ui("SpinGold_bg", p, 0, 350, 200, 60);
 		var add = Btn("Button_add", p, 150, 350, 80, 80);
 		var minus = Btn("Button_minus", p, -150, 350, 80, 80);
 		var go = Btn("Button_go", p, 0, -330, 200, 100);
 		var quit = Btn("Button_quit_spin", p, 290, 470, 80, 80);
-		panelSpin.allChildrens = new[] { Ui("Spin_bg", p, 0, 0, 680, 1000), Ui("Spin_title", p, 0, 440, 300, 60), turntable.gameObject,
-			Ui("Light", p, 0, 0, 520, 520), Ui("Pointer", p, 0, 250, 60, 80), Ui("SpinGold_bg", p, 0, 350, 200, 60),
+		panelSpin.allChildrens = new[] { spinBg, spinTitle, turntable.gameObject, light, pointer, spinGoldBg,
 			minus.gameObject, add.gameObject, go.gameObject, quit.gameObject };
 		var spinGold = Rect("SpinGold", p, 0, 0, 0, 0);
 		var spinGoldNums = spinGold.AddComponent<SpinGoldNums>();
@@ -238,6 +245,8 @@ public static class Scenes {
 		// The video bonus panel: shut until Button_bonus or Button_gold opens it.
 		var panelBonusObj = Rect("PanelBonus", canvas, 0, 0, 0, 0);
 		var panelBonus = panelBonusObj.AddComponent<PanelBonus>();
+		// Over the wheel's panel, which opens it when the wager is above the gold.
+		panelBonusObj.AddComponent<UIDepth>().order = 20;
 		panelBonus.panelblack = Shut(Ui("Panel_black_bonus", panelBonusObj, 0, 0, 720, 1280));
 		panelBonus.panel1 = Shut(Rect("Panel_bonus", panelBonusObj, 0, 0, 0, 0));
 		var bonusBg = Ui("Bonus_bg", panelBonus.panel1, 0, 0, 600, 500);
@@ -337,8 +346,9 @@ public static class Scenes {
 		var panel = panelObj.AddComponent<SuslikPanel>();
 		panel.panelblack = Shut(Ui("Panel_black_end", panelObj, 0, 0, 720, 1280));
 		panel.panel1 = Shut(Rect("Panel_end", panelObj, 0, 0, 0, 0));
+		var endBg = Ui("End_bg", panel.panel1, 0, 0, 600, 600);
 		var restart = Btn("Button_restart", panel.panel1, 0, -200, 240, 100);
-		panel.allChildrens = new[] { Ui("End_bg", panel.panel1, 0, 0, 600, 600), restart.gameObject, Ui("End_title", panel.panel1, 0, 220, 300, 80) };
+		panel.allChildrens = new[] { endBg, restart.gameObject, Ui("End_title", panel.panel1, 0, 220, 300, 80) };
 		var panelNum = Rect("PanelScore", panel.panel1, 0, 0, 0, 0).AddComponent<SuslikPanelNum>();
 		panelNum.clone = digit;
 		panelNum.numSprites = Digits("colon");

@@ -117,6 +117,9 @@ public class EconomyTests : Play {
 		Assert.Equal(0, Find("StopBodyTouch").transform.localPosition.x);
 		Run("tap Head", "wait 0.5");
 		Assert.DoesNotContain("clickhead", Said());
+		// The open panel shields the function buttons under it.
+		Run("tap Button_dancing", "wait 0.1");
+		Assert.Equal(120, Pref("Power"));
 
 		Run("tap Button_minus", "tap Button_add", "tap Button_add", "wait 2");
 		Assert.Equal(300, Get<SpinGoldNums>("SpinGold").wager);
@@ -194,6 +197,9 @@ public class EconomyTests : Play {
 
 		Run("send Button_yes notifyVideoReady x");
 		Assert.NotNull(Find("BonusIcon"));
+		// The shut panel's button takes no tap.
+		Run("tap Button_yes");
+		Assert.DoesNotContain("saveParam 8", Said());
 		Run("tap Button_bonus", "wait 0.7");
 		Assert.True(panel.isPanelShow);
 		Assert.Equal(0, Find("StopBodyTouch").transform.localPosition.x);

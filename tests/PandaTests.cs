@@ -171,6 +171,11 @@ public class PandaTests : Play {
 		Assert.True(Get<Canvas>("PanelSpin").overrideSorting);
 		Assert.Null(Find("Loading"));
 		Assert.False(Get<MeshRenderer>("SleepArea").enabled);
+		// The hand that points at eat bamboo lets a tap through to the button.
+		PlayerPrefs.SetInt("Power", 20);
+		Run("wait 0.1", "tap Hand(Clone)", "wait 0.1");
+		SaidInOrder("anim Panda eatbamboo");
+		Assert.Equal(900, Pref("GoldMoney"));
 
 		// At the design size the buttons stay where they are.
 		Screen.SetResolution(360, 640, false);
@@ -192,6 +197,11 @@ public class PandaTests : Play {
 		Assert.Equal(new Vector3(360, 650, 0), cam.position);
 		Run("key A");
 		Assert.Equal(359, cam.rotation.eulerAngles.y);
+		// After a quarter turn, forward is along -x: z stays.
+		for (int i = 1; i < 90; i++) Run("key A");
+		Run("key W");
+		Assert.Equal(350, cam.position.x, 3);
+		Assert.Equal(0, cam.position.z, 3);
 		Run("key P");
 		Assert.Equal(new Vector3(360, 640, -10), cam.position);
 		Assert.Equal(0, cam.rotation.eulerAngles.y);

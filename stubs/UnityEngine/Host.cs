@@ -76,28 +76,54 @@ namespace UnityEngine {
 			}
 		}
 
-		// The topmost (last made) active Button whose rect holds the point is selected and clicked.
+		// As the graphic raycaster: the topmost active, enabled Image or Button whose rect, scaled by its
+		// parents, holds the point and whose raycast filter lets it; topmost is the higher sorting order
+		// of its nearest overriding Canvas, then the later drawn. Its nearest Button is selected and clicked.
 		static void Click(Vector3 p) {
-			UI.Button hit = null;
-			foreach (var go in objects) {
-				var b = go.GetComponent<UI.Button>();
+			GameObject top = null;
+			int topOrder = int.MinValue;
+			foreach (var go in Drawn()) {
 				var rt = go.transform as RectTransform;
-				if (b == null || rt == null || !b.enabled || !go.activeInHierarchy) continue;
-				var filter = go.GetComponent<ICanvasRaycastFilter>();
-				if (filter != null && !filter.IsRaycastLocationValid(new Vector2(p.x, p.y), Camera.main)) continue;
+				Behaviour graphic = go.GetComponent<UI.Image>();
+				if (graphic == null) graphic = go.GetComponent<UI.Button>();
+				if (rt == null || graphic == null || !graphic.enabled || !go.activeInHierarchy) continue;
 				float sx = rt.sizeDelta.x, sy = rt.sizeDelta.y;
 				for (var t = go.transform; t != null; t = t.parent) { sx *= t.localScale.x; sy *= t.localScale.y; }
-				if (Holds(go.transform.position, sx, sy, p)) hit = b;
+				if (!Holds(go.transform.position, sx, sy, p)) continue;
+				var filter = go.GetComponent<ICanvasRaycastFilter>();
+				if (filter != null && !filter.IsRaycastLocationValid(new Vector2(p.x, p.y), Camera.main)) continue;
+				int order = 0;
+				for (var t = go.transform; t != null; t = t.parent) {
+					var canvas = t.GetComponent<Canvas>();
+					if (canvas != null && canvas.overrideSorting) { order = canvas.sortingOrder; break; }
+				}
+				if (order >= topOrder) { top = go; topOrder = order; }
 			}
-			if (hit != null && hit.interactable) {
-				hit.Select();
-				hit.onClick.Invoke();
+			for (var t = top?.transform; t != null; t = t.parent) {
+				var b = t.GetComponent<UI.Button>();
+				if (b == null) continue;
+				if (b.enabled && b.interactable) {
+					b.Select();
+					b.onClick.Invoke();
+				}
+				break;
 			}
 		}
 
-		// Whether the w x h box around centre holds the point's x, y.
+		// Every object in drawing order: roots as made, each before its children.
+		static IEnumerable<GameObject> Drawn() {
+			var stack = new Stack<Transform>();
+			for (int i = objects.Count - 1; i >= 0; i--) if (objects[i].transform.parent == null) stack.Push(objects[i].transform);
+			while (stack.Count > 0) {
+				var t = stack.Pop();
+				yield return t.gameObject;
+				for (int i = t.children.Count - 1; i >= 0; i--) stack.Push(t.children[i]);
+			}
+		}
+
+		// Whether the w x h box around centre holds the point's x, y; an empty box holds nothing.
 		internal static bool Holds(Vector3 centre, float w, float h, Vector3 p) {
-			return Math.Abs(p.x - centre.x) * 2 <= w && Math.Abs(p.y - centre.y) * 2 <= h;
+			return w > 0 && h > 0 && Math.Abs(p.x - centre.x) * 2 <= w && Math.Abs(p.y - centre.y) * 2 <= h;
 		}
 
 		// Awake for the objects of this tree that are active, in creation order.

@@ -203,7 +203,12 @@ namespace UnityEngine {
 				methods = Array.ConvertAll(messages, m => GetType().GetMethod(m, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null));
 				cache[GetType()] = methods;
 			}
-			methods[message]?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, null, null);
+			// As in Unity, an exception fails only this call: it is logged and the frame goes on.
+			try {
+				methods[message]?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, null, null);
+			} catch (Exception e) {
+				Debug.Log(e);
+			}
 		}
 
 		internal void Awaken() {
@@ -241,8 +246,9 @@ namespace UnityEngine {
 			if (worldPositionStays) position = world;
 		}
 
-		public void Translate(Vector3 translation) { localPosition = localPosition + translation; }
-		public void Rotate(Vector3 eulers) { localRotation = Quaternion.Euler(localRotation.eulerAngles + eulers); }
+		// In the object's own axes, as Unity's default Space.Self.
+		public void Translate(Vector3 translation) { localPosition = localPosition + localRotation * translation; }
+		public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
 	}
 
 	public class RectTransform : Transform {

@@ -30,7 +30,12 @@ namespace UnityEngine.UI {
 		public class ButtonClickedEvent {
 			readonly List<Action> calls = new List<Action>();
 			public void AddListener(Action call) { calls.Add(call); }
-			public void Invoke() { foreach (var call in calls.ToArray()) call(); }
+			// A listener's exception is logged; the other listeners still run.
+			public void Invoke() {
+				foreach (var call in calls.ToArray()) {
+					try { call(); } catch (Exception e) { Debug.Log(e); }
+				}
+			}
 		}
 
 		public ButtonClickedEvent onClick = new ButtonClickedEvent();

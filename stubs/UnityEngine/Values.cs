@@ -29,6 +29,7 @@ namespace UnityEngine {
 	}
 
 	// Keeps the Euler angles it was made from; eulerAngles gives each in [0, 360).
+// Composing and turning vectors go through the rotation matrix.
 	public struct Quaternion {
 		Vector3 euler;
 
@@ -39,6 +40,35 @@ namespace UnityEngine {
 
 		public Vector3 eulerAngles { get { return new Vector3(Wrap(euler.x), Wrap(euler.y), Wrap(euler.z)); } }
 		static float Wrap(float a) { a %= 360f; return a < 0 ? a + 360f : a; }
+
+		// b's turn in a's own axes. Two turns about z only add, so their angles stay exact.
+		public static Quaternion operator *(Quaternion a, Quaternion b) {
+			if (a.euler.x == 0 && a.euler.y == 0 && b.euler.x == 0 && b.euler.y == 0) return Euler(0, 0, a.euler.z + b.euler.z);
+			double[] m = a.Matrix(), n = b.Matrix(), r = new double[9];
+			for (int i = 0; i < 3; i++)
+				for (int j = 0; j < 3; j++) r[i * 3 + j] = m[i * 3] * n[j] + m[i * 3 + 1] * n[3 + j] + m[i * 3 + 2] * n[6 + j];
+			// Back to angles; at a pitch of +-90 degrees the z turn is folded into y.
+			double x = Math.Asin(Math.Clamp(-r[5], -1, 1)), y, z = 0;
+			if (Math.Abs(r[5]) < 0.999999) {
+				y = Math.Atan2(r[2], r[8]);
+				z = Math.Atan2(r[3], r[4]);
+			} else y = Math.Atan2(-r[6], r[0]);
+			const double deg = 180 / Math.PI;
+			return Euler((float)(x * deg), (float)(y * deg), (float)(z * deg));
+		}
+
+		public static Vector3 operator *(Quaternion q, Vector3 v) {
+			var m = q.Matrix();
+			return new Vector3((float)(m[0] * v.x + m[1] * v.y + m[2] * v.z), (float)(m[3] * v.x + m[4] * v.y + m[5] * v.z), (float)(m[6] * v.x + m[7] * v.y + m[8] * v.z));
+		}
+
+		// The rotation matrix, rows first: about z, then x, then y, as Unity applies Euler angles.
+		double[] Matrix() {
+			const double rad = Math.PI / 180;
+			double cx = Math.Cos(euler.x * rad), sx = Math.Sin(euler.x * rad), cy = Math.Cos(euler.y * rad), sy = Math.Sin(euler.y * rad);
+			double cz = Math.Cos(euler.z * rad), sz = Math.Sin(euler.z * rad);
+			return new[] { cy * cz + sy * sx * sz, sy * sx * cz - cy * sz, sy * cx, cx * sz, cx * cz, -sx, cy * sx * sz - sy * cz, sy * sz + cy * sx * cz, cy * cx };
+		}
 	}
 
 	public struct Color {
