@@ -1,6 +1,7 @@
 /*
- * Opens the bonus panel on click. If PanelBonus reports the panel hidden, it slides the Panda's
- * touch-blocking collider to x = 0 and then calls OpenPanel.
+ * Opens the bonus panel on click. If a video is ready (BonusYes.isVideoReady) and PanelBonus
+ * reports the panel hidden, it slides the Panda's touch-blocking collider to x = 0 and then calls
+ * OpenPanel.
  */
 using UnityEngine;
 
@@ -33,7 +34,7 @@ public class BonusButton : MonoBehaviour {
 	//点击金笔按钮执行方法
 	public void MyClick(){
 		Debug.Log ("spin click");
-		if (this.panelContorl.isPanelShow == false) {
+		if (BonusYes.isVideoReady == true && this.panelContorl.isPanelShow == false) {
 			this.stopBodyTouch.transform.localPosition = this.openBoard;
 			this.panelContorl.OpenPanel ();
 		}

@@ -213,7 +213,7 @@ public class TurntableControl : MonoBehaviour
 
         money = (int)((float)bet * times);
         Debug.Log("money:" + money);
-        PlayerPrefs.SetInt("GoldMoney", PlayerPrefs.GetInt("GoldMoney") + money);
+        PlayerPrefs.SetInt("GoldMoney", Mathf.Min(PlayerPrefs.GetInt("GoldMoney") + money, 99999));
 
         Debug.Log("turnAngle:" + turnAngle);
         int nowAngle = (int)firstRotation.z;//目前的Angle

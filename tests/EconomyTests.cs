@@ -162,6 +162,25 @@ public class EconomyTests : Play {
 	}
 
 	[Fact]
+	public void AWheelWinStopsAtTheGoldCap() {
+		PlayerPrefs.SetInt("GoldMoney", 99999);
+		Level(1);
+		Run("tap Button_spin", "wait 0.7");
+		float times = 0;
+		// U tops the gold up to the cap before each spin (and raises the wager by 150).
+		for (int spin = 0; spin < 20 && times < 2; spin++) {
+			Run("key U", "tap Button_go");
+			SpinToTheEnd();
+			times = RestingPayout();
+			Assert.True(Pref("GoldMoney") <= 99999);
+			Run("wait 3");
+		}
+		Assert.True(times >= 2);
+		Assert.Equal(99999, Pref("GoldMoney"));
+		Assert.Equal("99999", Digits("Gold"));
+	}
+
+	[Fact]
 	public void AWagerAboveTheGoldTakesNothingAndOffersTheBonus() {
 		PlayerPrefs.SetInt("GoldMoney", 50);
 		BonusYes.isVideoReady = true;
@@ -177,9 +196,12 @@ public class EconomyTests : Play {
 	public void EatBambooWithTooLittleGoldTakesNothingAndOffersTheBonus() {
 		PlayerPrefs.SetInt("GoldMoney", 99);
 		PlayerPrefs.SetInt("Power", 50);
-		BonusYes.isVideoReady = true;
 		Level(1);
-		Run("tap Button_eatbamboo", "wait 0.7");
+		// With no video ready no panel opens, and the panda still answers a tap.
+		Run("tap Button_eatbamboo", "wait 0.7", "tap Head", "wait 1.5");
+		Assert.False(Get<PanelBonus>("PanelBonus").isPanelShow);
+		SaidInOrder("sound OtherAudio explain", "anim Panda clickhead");
+		Run("send Button_yes notifyVideoReady x", "tap Button_eatbamboo", "wait 0.7");
 		Assert.Equal(99, Pref("GoldMoney"));
 		Assert.Equal(50, Pref("Power"));
 		SaidInOrder("sound OtherAudio explain");

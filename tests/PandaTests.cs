@@ -95,7 +95,7 @@ public class PandaTests : Play {
 		SaidInOrder("anim Panda runaway", "sound Panda runaway");
 		Run("wait 4.5");
 		Assert.True(Panda.isPandaAwayScreen);
-		Run("click 700 1200", "wait 0.5");
+		Run("click 360 1200", "wait 0.5");
 		Assert.True(Panda.isPandaAwayScreen);
 		Run("tap Button_dancing", "wait 1");
 		Assert.False(Panda.isPandaAwayScreen);

@@ -79,6 +79,7 @@ namespace UnityEngine {
 
 	public static class Mathf {
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Math.Clamp(t, 0f, 1f); }
+		public static int Min(int a, int b) { return Math.Min(a, b); }
 	}
 
 	public static class Random {
