@@ -28,8 +28,8 @@ namespace UnityEngine {
 		public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
 	}
 
-	// Keeps the Euler angles it was made from; eulerAngles gives each in [0, 360).
-// Composing and turning vectors go through the rotation matrix.
+	// Keeps the Euler angles it was made from; eulerAngles gives each in [0, 360). Composing and
+	// turning vectors go through the rotation matrix.
 	public struct Quaternion {
 		Vector3 euler;
 
