@@ -56,6 +56,7 @@ public class PanelBonus : MonoBehaviour {
 	}
 	
 	public void ClosePanel () {
+		PandaControl.canStartRecord = true;
 		panelImg.color = new Color(panelImg.color.r, panelImg.color.g, panelImg.color.b, 0);
 		panelblack.transform.localScale = Vector3.zero;
 		sequence = DOTween.Sequence();

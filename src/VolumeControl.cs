@@ -7,7 +7,7 @@ public class VolumeControl : MonoBehaviour
     // Start is called before the first frame update
     void Awake()
     {
-        if (PlayerPrefs.GetInt("Volume") == 0)
+        if (PlayerPrefs.GetInt("Volume", 1) == 0)
         {
             SetVolumeOFF();
         }

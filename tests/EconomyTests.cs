@@ -237,5 +237,8 @@ public class EconomyTests : Play {
 		Run("tap Button_quit_bonus", "wait 0.7");
 		Assert.False(panel.isPanelShow);
 		Assert.Equal(1000, Find("StopBodyTouch").transform.localPosition.x);
+		// Shut, the panda tells Android it can talk again once it is idle.
+		Run("tap Head", "wait 2");
+		SaidInOrder("anim Panda clickhead", "anim Panda idle", "android setCanTalk 0");
 	}
 }

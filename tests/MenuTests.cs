@@ -1,4 +1,5 @@
 // Panda_Menu: start, buttons, music and sound toggles, Escape.
+using UnityEngine;
 using Xunit;
 
 public class MenuTests : Play {
@@ -85,6 +86,15 @@ public class MenuTests : Play {
 		Run("tap Button_volume");
 		Assert.Equal(1, Pref("Volume"));
 		Assert.Equal(1, Get<UnityEngine.AudioSource>("MenuClickAudio").volume);
+
+		// On a first start VolumeControl may wake before DataController stores Volume: sound stays on.
+		PlayerPrefs.DeleteAll();
+		var source = new GameObject("Source", typeof(AudioSource));
+		var control = new GameObject("Control");
+		control.SetActive(false);
+		control.AddComponent<VolumeControl>().audioObjs = new[] { source };
+		control.SetActive(true);
+		Assert.Equal(1, source.GetComponent<AudioSource>().volume);
 	}
 
 	[Fact]
