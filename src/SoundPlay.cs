@@ -16,7 +16,7 @@ public class SoundPlay : MonoBehaviour
 
     private void Update()
     {
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             Debug.Log("escape");
             SystemPorting.openExitDialog();

@@ -39,9 +39,9 @@ public class SpinEffectCreate : MonoBehaviour
         var scaleTo = effectObj.transform.DOScale(new Vector3(1, 1, 1), 1f).SetEase(Ease.OutBack);
         var scaleTo2 = effectObj.transform.DOScale(new Vector3(1.1f, 1.1f, 1.1f), 0.3f).SetEase(Ease.OutQuad);
         var scaleTo3 = effectObj.transform.DOScale(new Vector3(1f, 1f, 1f), 0.3f).SetEase(Ease.OutQuad);
-        var colorTo = images[0].DOColor(new Color(255, 255, 255, 0), 0.5f);
-        var colorTo2 = images[1].DOColor(new Color(255, 255, 255, 0), 0.5f);
-        var colorTo3 = images[2].DOColor(new Color(255, 255, 255, 0), 0.5f);
+        var colorTo = images[0].DOColor(new Color(1, 1, 1, 0), 0.5f);
+        var colorTo2 = images[1].DOColor(new Color(1, 1, 1, 0), 0.5f);
+        var colorTo3 = images[2].DOColor(new Color(1, 1, 1, 0), 0.5f);
         var scaleTo4 = effectObj.transform.DOScale(new Vector3(1.3f, 1.3f, 1.3f), 0.5f);
         var colorTo4 = panelImage.DOColor(new Color(0, 0, 0, 0), 0.5f);
         sequence.Append(scaleTo);
