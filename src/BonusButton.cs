@@ -9,7 +9,7 @@ using UnityEngine;
 public class BonusButton : MonoBehaviour {
 
 	public GameObject panelBonusObj; //屏幕金币 控制奖励脚本
-	private PanelBonus panelContorl;
+	private PanelBonus panelControl;
 	public GameObject stopBodyTouch; //Panda的触屏碰撞体
 	private Vector3 openBoard; //Panda碰撞体的打开位置坐标
 	private Vector3 closeBoard;//Panda碰撞体的关闭位置坐标
@@ -23,7 +23,7 @@ public class BonusButton : MonoBehaviour {
 
 	// Use this for initialization
 	private void Start () {
-		this.panelContorl = this.panelBonusObj.GetComponent<PanelBonus> (); //获取屏幕金币的奖励脚本
+		this.panelControl = this.panelBonusObj.GetComponent<PanelBonus> (); //获取屏幕金币的奖励脚本
 	}
 	
 	// Update is called once per frame
@@ -34,9 +34,9 @@ public class BonusButton : MonoBehaviour {
 	//点击金笔按钮执行方法
 	public void MyClick(){
 		Debug.Log ("spin click");
-		if (BonusYes.isVideoReady == true && this.panelContorl.isPanelShow == false) {
+		if (BonusYes.isVideoReady == true && this.panelControl.isPanelShow == false) {
 			this.stopBodyTouch.transform.localPosition = this.openBoard;
-			this.panelContorl.OpenPanel ();
+			this.panelControl.OpenPanel ();
 		}
 
 	}

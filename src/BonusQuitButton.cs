@@ -10,7 +10,7 @@ using UnityEngine;
 
 public class BonusQuitButton : MonoBehaviour {
 	public GameObject panelBonusObj; //画中画上的屏幕金币 该游戏物体用来获取屏幕金币游戏物体的脚本
-	private PanelBonus panelContorl;
+	private PanelBonus panelControl;
 	private GameObject stopBodyTouch; //Panda的触屏碰撞体游戏物体
 	private Vector3 closeBoard; //Panda碰撞体关闭位置坐标
 
@@ -23,7 +23,7 @@ public class BonusQuitButton : MonoBehaviour {
 
 	// Use this for initialization
 	private void Start () {
-		this.panelContorl = this.panelBonusObj.GetComponent<PanelBonus> (); //获取屏幕金币的奖励方法脚本
+		this.panelControl = this.panelBonusObj.GetComponent<PanelBonus> (); //获取屏幕金币的奖励方法脚本
 	}
 	
 	// Update is called once per frame
@@ -33,9 +33,9 @@ public class BonusQuitButton : MonoBehaviour {
 
 	//点击关闭奖励按钮执行的方法
 	public void MyClick(){
-		if (this.panelContorl.isPanelShow == true) {
+		if (this.panelControl.isPanelShow == true) {
 			this.stopBodyTouch.transform.localPosition = this.closeBoard;
-			this.panelContorl.ClosePanel();
+			this.panelControl.ClosePanel();
 		}
 		
 	}

@@ -8,7 +8,7 @@ using UnityEngine;
 //点击屏幕金币按钮打开罐子功能
 public class ButtonGold : MonoBehaviour {
 	public GameObject panelBonusObj; //画中画上的屏幕金币 该游戏物体用来获取屏幕金币游戏物体的脚本
-	private PanelBonus panelContorl;
+	private PanelBonus panelControl;
 	public GameObject stopBodyTouch; //Panda的触屏碰撞体游戏物体
 	private Vector3 openBoard; //Panda碰撞体打开位置坐标
 	private Vector3 closeBoard; //Panda碰撞体关闭位置坐标
@@ -22,7 +22,7 @@ public class ButtonGold : MonoBehaviour {
 	
 	// Use this for initialization
 	private void Start () {
-		this.panelContorl = this.panelBonusObj.GetComponent<PanelBonus> (); //获取屏幕金币的奖励方法脚本
+		this.panelControl = this.panelBonusObj.GetComponent<PanelBonus> (); //获取屏幕金币的奖励方法脚本
 	}
 	
 	// Update is called once per frame
@@ -33,9 +33,9 @@ public class ButtonGold : MonoBehaviour {
 	//点击屏幕金币打开罐子执行方法
 	public void MyClick(){
 		Debug.Log ("buttongold click");
-		if (BonusYes.isVideoReady == true && this.panelContorl.isPanelShow == false) {
+		if (BonusYes.isVideoReady == true && this.panelControl.isPanelShow == false) {
 			this.stopBodyTouch.transform.localPosition = this.openBoard;
-			this.panelContorl.OpenPanel ();
+			this.panelControl.OpenPanel ();
 		}
 	}
 }

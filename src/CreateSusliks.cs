@@ -185,8 +185,8 @@ public class CreateSusliks : MonoBehaviour {
 		// Maps a screen point onto a 720×1280 reference, stretching x by the aspect relative to
 		// 0.5625. On a 1080×1920 screen the aspect is 1, so a click at (540, 960) lands at (360,
 		// 640).
-		float originAspcet = 0.5625f;
-		float aspect = (float)Screen.width / (float)Screen.height / originAspcet;
+		float originAspect = 0.5625f;
+		float aspect = (float)Screen.width / (float)Screen.height / originAspect;
 		float przX = pos.x / Screen.width;
 		float przY = pos.y / Screen.height;
 		pos = new Vector3 (720 * aspect * przX, 1280 * przY, pos.z);
@@ -282,8 +282,8 @@ public class CreateSusliks : MonoBehaviour {
 
 	//鼠标误点松鼠降低数值
 	private void MouseMinusScore(Vector3 pos){
-		float originAspcet = 0.5625f;
-		float aspect = (float)Screen.width / (float)Screen.height / originAspcet;
+		float originAspect = 0.5625f;
+		float aspect = (float)Screen.width / (float)Screen.height / originAspect;
 		float przX = pos.x / Screen.width;
 		float przY = pos.y / Screen.height;
 		pos = new Vector3 (720 * aspect * przX, 1280 * przY, pos.z);

@@ -3,7 +3,7 @@ using UnityEngine;
 public class SpinMenuButton : MonoBehaviour
 {
     public GameObject panelSpinObj;
-    PanelSpin panelContorl;
+    PanelSpin panelControl;
     public GameObject stopBodyTouch;
     Vector3 openBoard;
     Vector3 closeBoard;
@@ -16,7 +16,7 @@ public class SpinMenuButton : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        panelContorl = panelSpinObj.GetComponent<PanelSpin>();
+        panelControl = panelSpinObj.GetComponent<PanelSpin>();
     }
 
     // Update is called once per frame
@@ -28,12 +28,12 @@ public class SpinMenuButton : MonoBehaviour
     public void MyClick()
     {
         Debug.Log("spin click");
-        if (!panelContorl.isPanelShow)
+        if (!panelControl.isPanelShow)
         {
             stopBodyTouch.transform.localPosition = openBoard;
             SystemPorting.notifyCanNotTalk();
             PandaControl.canStartRecord = false;
-            panelContorl.OpenPanel();
+            panelControl.OpenPanel();
         }
     }
 }

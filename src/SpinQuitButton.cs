@@ -3,7 +3,7 @@ using UnityEngine;
 public class SpinQuitButton : MonoBehaviour
 {
     public GameObject panelSpinObj;
-    PanelSpin panelContorl;
+    PanelSpin panelControl;
     GameObject stopBodyTouch;
     Vector3 closeBoard;
     public GameObject turntableObj;
@@ -18,7 +18,7 @@ public class SpinQuitButton : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        panelContorl = panelSpinObj.GetComponent<PanelSpin>();
+        panelControl = panelSpinObj.GetComponent<PanelSpin>();
     }
 
     // Update is called once per frame
@@ -29,10 +29,10 @@ public class SpinQuitButton : MonoBehaviour
 
     public void MyClick()
     {
-        if (panelContorl.isPanelShow && !turntable.isTurning)
+        if (panelControl.isPanelShow && !turntable.isTurning)
         {
             stopBodyTouch.transform.localPosition = closeBoard;
-            panelContorl.ClosePanel();
+            panelControl.ClosePanel();
         }
     }
 }

@@ -5,22 +5,22 @@ public class SystemPorting {
 	private static string androidPkg = "welrovio.talking.panda.cat.Game";
 
 	static public void openMore(){
-		sendMesseageToAndroid (7);
+		sendMessageToAndroid (7);
 	}
 	static public void openVideoAd (){
-		sendMesseageToAndroid (8);
+		sendMessageToAndroid (8);
 	}
 	static public void openInAd (){
-		sendMesseageToAndroid (3);
+		sendMessageToAndroid (3);
 	}
 	static public void openShare (){
-		sendMesseageToAndroid (1);
+		sendMessageToAndroid (1);
 	}
 	static public void openGood(){
-		sendMesseageToAndroid (0);
+		sendMessageToAndroid (0);
 	}
 	static public void openExitDialog (){
-		sendMesseageToAndroid (2);
+		sendMessageToAndroid (2);
 	}
 	static public void notifyCanTalk(){
 		AndroidJavaClass ajc = new AndroidJavaClass (androidPkg);
@@ -33,7 +33,7 @@ public class SystemPorting {
 
 
 	// Androidにメッセージ送信
-	static private void sendMesseageToAndroid(int msg){
+	static private void sendMessageToAndroid(int msg){
 		AndroidJavaClass ajc = new AndroidJavaClass (androidPkg); //Android側クラスを作成
 		ajc.CallStatic ("saveParam", msg);  //androidクラスの中のメソッドを動かします
 	}
