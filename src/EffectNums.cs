@@ -28,17 +28,17 @@ public class EffectNums : MonoBehaviour {
         ResetData();
         path = new Vector3(transform.position.x + 80, transform.position.y - 30, transform.position.z);
         sequence = transform.DOJump(path, 80, 1, 1f);
-        sequence.OnStart(t1_1play);
-        sequence.OnPlay(t2_1play);
+        sequence.OnStart(ShrinkAway);
+        sequence.OnPlay(FadeOut);
     }
 
 
-    void t1_1play()
+    void ShrinkAway()
     {
         transform.DOScale(Vector3.zero, 1f);
     }
 
-    void t2_1play()
+    void FadeOut()
     {
         image.DOColor(new Color(image.color.r, image.color.g, image.color.b, 0), 1f);
     }

@@ -35,11 +35,11 @@ public class EffectSpinNum : MonoBehaviour {
     public void JumpAcitve()
     {
         sequence[index] = effectObj[index].transform.DOLocalJump(new Vector3(path.x, path.y + 70, path.z), 80, 1, 2f);
-        sequence[index].OnStart(t1_1play);
+        sequence[index].OnStart(FadeOut);
     }
 
 
-    void t1_1play()
+    void FadeOut()
     {
         effectObj[index].GetComponent<Image>().DOColor(new Color(255, 255, 255, 0), 1f);
     }

@@ -47,11 +47,11 @@ public class PanelBonus : MonoBehaviour {
 			sequence.Join(t3);
 			sequence.Join(t4);
 			sequence.Join(t5);
-			sequence.OnComplete(AfterO);
+			sequence.OnComplete(AfterOpen);
 		}
 	}
 	
-	private void AfterO() {
+	private void AfterOpen() {
 		isPanelShow = true;
 	}
 	
@@ -70,10 +70,10 @@ public class PanelBonus : MonoBehaviour {
 		sequence.Join(t3);
 		sequence.Join(t4);
 		sequence.Join(t5);
-		sequence.OnComplete(AfterC);
+		sequence.OnComplete(AfterClose);
 	}
 	
-	private void AfterC () {
+	private void AfterClose () {
 		panel1.transform.localScale = Vector3.zero;
 		AllColorInit();
 		isPanelShow = false;

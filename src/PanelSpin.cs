@@ -38,8 +38,8 @@ public class PanelSpin : MonoBehaviour
         panelImg.color = new Color(panelImg.color.r, panelImg.color.g, panelImg.color.b, 0.5f);
         panelblack.transform.localScale = Vector3.one;
         sequence = DOTween.Sequence();
-        var buleScaleTo = panel1.transform.DOScale(Vector3.one, 0.5f).SetEase(Ease.OutBack);
-        var buleMove = panel1.transform.DOLocalMove(new Vector3(0, 0, 0), 0.5f);
+        var panelScaleTo = panel1.transform.DOScale(Vector3.one, 0.5f).SetEase(Ease.OutBack);
+        var panelMove = panel1.transform.DOLocalMove(new Vector3(0, 0, 0), 0.5f);
         var s0 = allImg[0].DOColor(new Color(255, 255, 255, 1), 0.6f).SetEase(Ease.InQuad);
         var s1 = allImg[1].DOColor(new Color(255, 255, 255, 1), 0.6f).SetEase(Ease.InQuad);
         var s2 = allImg[2].DOColor(new Color(255, 255, 255, 1), 0.6f).SetEase(Ease.InQuad);
@@ -50,8 +50,8 @@ public class PanelSpin : MonoBehaviour
         var s7 = allImg[7].DOColor(new Color(255, 255, 255, 1), 0.6f).SetEase(Ease.InQuad);
         var s8 = allImg[8].DOColor(new Color(255, 255, 255, 1), 0.6f).SetEase(Ease.InQuad);
         var s9 = allImg[9].DOColor(new Color(255, 255, 255, 1), 0.6f).SetEase(Ease.InQuad);
-        sequence.Append(buleScaleTo);
-        sequence.Join(buleMove);
+        sequence.Append(panelScaleTo);
+        sequence.Join(panelMove);
         sequence.Join(s0);
         sequence.Join(s1);
         sequence.Join(s2);
@@ -63,10 +63,10 @@ public class PanelSpin : MonoBehaviour
         sequence.Join(s8);
         sequence.Join(s9);
 
-        sequence.OnComplete(AfterO);
+        sequence.OnComplete(AfterOpen);
     }
 
-    void AfterO()
+    void AfterOpen()
     {
         isPanelShow = true;
     }
@@ -78,8 +78,8 @@ public class PanelSpin : MonoBehaviour
         panelImg.color = new Color(panelImg.color.r, panelImg.color.g, panelImg.color.b, 0f);
         panelblack.transform.localScale = Vector3.zero;
         sequence = DOTween.Sequence();
-        var buleScaleTo = panel1.transform.DOScale(Vector3.zero, 0.5f);
-        var buleMove = panel1.transform.DOLocalMove(new Vector3(0, 0, 0), 0.5f);
+        var panelScaleTo = panel1.transform.DOScale(Vector3.zero, 0.5f);
+        var panelMove = panel1.transform.DOLocalMove(new Vector3(0, 0, 0), 0.5f);
         var s0 = allImg[0].DOColor(new Color(255, 255, 255, 0), 0.5f).SetEase(Ease.OutCubic);
         var s1 = allImg[1].DOColor(new Color(255, 255, 255, 0), 0.5f).SetEase(Ease.OutCubic);
         var s2 = allImg[2].DOColor(new Color(255, 255, 255, 0), 0.5f).SetEase(Ease.OutCubic);
@@ -90,8 +90,8 @@ public class PanelSpin : MonoBehaviour
         var s7 = allImg[7].DOColor(new Color(255, 255, 255, 0), 0.5f).SetEase(Ease.OutCubic);
         var s8 = allImg[8].DOColor(new Color(255, 255, 255, 0), 0.5f).SetEase(Ease.OutCubic);
         var s9 = allImg[9].DOColor(new Color(255, 255, 255, 0), 0.5f).SetEase(Ease.OutCubic);
-        sequence.Append(buleScaleTo);
-        sequence.Join(buleMove);
+        sequence.Append(panelScaleTo);
+        sequence.Join(panelMove);
         sequence.Join(s0);
         sequence.Join(s1);
         sequence.Join(s2);
@@ -102,10 +102,10 @@ public class PanelSpin : MonoBehaviour
         sequence.Join(s7);
         sequence.Join(s8);
         sequence.Join(s9);
-        sequence.OnComplete(AfterC);
+        sequence.OnComplete(AfterClose);
     }
 
-    void AfterC()
+    void AfterClose()
     {
         panel1.transform.localScale = Vector3.zero;
         AllColorInit();

@@ -56,9 +56,9 @@ public class SuslikPanel : MonoBehaviour {
 		sequence.Join (tweener2);
 		sequence.Join (tweener3);
 		sequence.Join (tweener4);
-		sequence.OnComplete (AfterO);
+		sequence.OnComplete (AfterOpen);
 	}
-	private void AfterO(){
+	private void AfterOpen(){
 		panelNum.RefreshScore ();
 		isPanelShow = true;
 	}
@@ -80,9 +80,9 @@ public class SuslikPanel : MonoBehaviour {
 		sequence.Join (tweener3);
 		sequence.Join (tweener4);
 		sequence.Join (tweener5);
-		sequence.OnComplete (AfterC);
+		sequence.OnComplete (AfterClose);
 	}
-	private void AfterC(){
+	private void AfterClose(){
 		panel1.transform.localScale = Vector3.zero;
 
 		AllColorInit ();
