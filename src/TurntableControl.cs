@@ -211,7 +211,7 @@ public class TurntableControl : MonoBehaviour
                 break;
         }
 
-        money = (int)((float)bet * times);
+        money = (int)(bet * times);
         Debug.Log("money:" + money);
         PlayerPrefs.SetInt("GoldMoney", Mathf.Min(PlayerPrefs.GetInt("GoldMoney") + money, 99999));
 
@@ -247,9 +247,9 @@ public class TurntableControl : MonoBehaviour
     void OpenLight()
     {
         sequence = DOTween.Sequence();
-        var a = DOTween.To(() => lightImg.color, x => lightImg.color = x, new Color(lightImg.color.r, lightImg.color.g, lightImg.color.b, 0), 0.2f);
-        var b = DOTween.To(() => lightImg.color, x => lightImg.color = x, new Color(lightImg.color.r, lightImg.color.g, lightImg.color.b, 1f), 0.2f);
-        sequence.Append(a).AppendInterval(0.1f).Append(b).SetLoops(-1, LoopType.Restart);
+        var fadeOut = DOTween.To(() => lightImg.color, x => lightImg.color = x, new Color(lightImg.color.r, lightImg.color.g, lightImg.color.b, 0), 0.2f);
+        var fadeIn = DOTween.To(() => lightImg.color, x => lightImg.color = x, new Color(lightImg.color.r, lightImg.color.g, lightImg.color.b, 1f), 0.2f);
+        sequence.Append(fadeOut).AppendInterval(0.1f).Append(fadeIn).SetLoops(-1, LoopType.Restart);
     }
 
     public void CloseLight()

@@ -20,6 +20,6 @@ public class _100Effect : MonoBehaviour
     public void DoChange()
     {
         Vector3 v = firstPos;
-        var T = transform.DOLocalMove(new Vector3(v.x,v.y + 50,v.z),1f, false).SetEase(Ease.OutBack);
+        transform.DOLocalMove(new Vector3(v.x,v.y + 50,v.z),1f, false).SetEase(Ease.OutBack);
     }
 }
