@@ -326,7 +326,7 @@ public class NumControl : MonoBehaviour {
 
         SetNumObj(2, n3);
     }
-    private void PowerNumToSampleNum(int i)
+    private void PowerNumToDigits(int i)
     {
         if(i>=120)
         {

@@ -30,7 +30,7 @@ public class SuslikTimeNums : MonoBehaviour {
 		SetNumPosition ();
 		FirstSetNumPic ();
 		maxTime = 61f;
-		TimeNumToSampleNum (maxTime);
+		TimeNumToDigits (maxTime);
 
 		allData = allDataObj.GetComponent<CreateSusliks> ();
 		scoreControl = scoreObj.GetComponent<SuslikScoreNums> ();
@@ -44,7 +44,7 @@ public class SuslikTimeNums : MonoBehaviour {
 				maxTime = 0f;
 				isGameOver = true;
 			}
-			TimeNumToSampleNum (maxTime);
+			TimeNumToDigits (maxTime);
 
 			if (isGameOver) {
 				allData.IsGameOver (true);
@@ -107,13 +107,13 @@ public class SuslikTimeNums : MonoBehaviour {
 		
 	}
 
-	void TimeNumToSampleNum(float time){
-		int ttime = (int)time;
+	void TimeNumToDigits(float time){
+		int seconds = (int)time;
 
-		timeNumber [0, 0] = ttime / 600;
-		timeNumber [0, 1] = ttime % 600 / 60;
-		timeNumber [0, 2] = ttime % 60 / 10;
-		timeNumber [0, 3] = ttime % 10;
+		timeNumber [0, 0] = seconds / 600;
+		timeNumber [0, 1] = seconds % 600 / 60;
+		timeNumber [0, 2] = seconds % 60 / 10;
+		timeNumber [0, 3] = seconds % 10;
 
 		if (timeNumber [0, 0] != timeNumber [1, 0]) {
 			SetNumObj (0, timeNumber [0, 0]);
